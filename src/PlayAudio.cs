@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class PlayAudio : MonoBehaviour {
+
+	private AudioManager _audioManager;
+
+
+	// Use this for initialization
+	void Start () {
+		GameObject go = GameObject.FindGameObjectWithTag("Audio");
+		// Does nothing when no Audio-tagged object exists.
+		if(go != null)
+		{
+			this._audioManager = GameObject.FindGameObjectWithTag("Audio").GetComponent<AudioManager>();
+			_audioManager.PlayAudio();
+		}
+	}
+	
+
+}
