@@ -52,10 +52,10 @@ public class Fog : MonoBehaviour
 	
 	void Update ()
 	{      	
-		CurrentFog = Mathf.Sin(Time.time*FogPulseIntensity)*FogPulseIntensity+ RefFogIntensity;
-		// The radius grows with fear: about RefRadius * CurrentFear plus a small sine pulse. With
-		// 800 and fear 0.2 it is about 160 pixels.
-		CurrentRadius = (Mathf.Sin(Time.time*RadiusPulseIntensity)*RadiusPulseIntensity) + RefRadius * player.CurrentFear;
+		CurrentFog = Mathf.Sin(Time.time*FogPulseSpeed)*FogPulseIntensity+ RefFogIntensity;
+		// The radius grows with fear: about RefRadius * CurrentFear plus a sine pulse of
+		// RadiusPulseIntensity at RadiusPulseSpeed. With 800 and fear 0.2 it is about 160 pixels.
+		CurrentRadius = (Mathf.Sin(Time.time*RadiusPulseSpeed)*RadiusPulseIntensity) + RefRadius * player.CurrentFear;
 		
 	}
 }
