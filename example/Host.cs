@@ -35,8 +35,16 @@ public static class Host
 		string line;
 		while (!Engine.HasQuit && (line = Console.ReadLine()) != null)
 		{
-			if (line.Trim().Length > 0)
+			if (line.Trim().Length == 0)
+				continue;
+			try
+			{
 				Console.WriteLine(Command(line));
+			}
+			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
+			{
+				Console.WriteLine("bad command: " + line);
+			}
 		}
 	}
 
