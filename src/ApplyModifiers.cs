@@ -39,10 +39,11 @@ public class ApplyModifiers : MonoBehaviour {
 
 	/// <summary>
 	/// Runs every entry of modifiers in list order on the Player component of the other collider.
-	/// Kinds other than DAMAGE and FEAR are ignored.
+	/// Kinds other than DAMAGE and FEAR are ignored, and so is a collider without a Player.
 	/// </summary>
 	void ApplyModif(Collider other)
 	{
+		if(other.GetComponent<Player>() == null) return;
 		foreach (Modifier modif in modifiers) {
 			switch(modif.kind)
 			{

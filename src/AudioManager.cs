@@ -27,18 +27,20 @@ public class AudioManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// _loop is not reset here, so a later call plays Audio1 once and never switches back to
-	/// Audio2.
+	/// Each call plays Audio1 once and then switches to looping Audio2.
 	/// </summary>
 	public void PlayAudio()
 	{
 		this._start = true;
+		this._loop = false;
+		this._audioSource.loop = false;
 		this._audioSource.clip = this.Audio1;
 		this._audioSource.Play();
 	}
 
 	public void StopAudio()
 	{
+		this._start = false;
 		this._audioSource.Stop();
 	}
 }

@@ -13,8 +13,8 @@ public class Player : MonoBehaviour {
 	[SerializeField] private bool                  _fearOn;
 	[SerializeField] private float         StartLife = 1;
 	[SerializeField] private float         StartFear = 0.8f;
-	public  Color FearColor = new Color(175,172,129);
-	public  Color BraveColor = new Color(162,86,89);
+	public  Color FearColor = new Color(175/255f,172/255f,129/255f);
+	public  Color BraveColor = new Color(162/255f,86/255f,89/255f);
 
     #region Impelation
 	/// <summary>

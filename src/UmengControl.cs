@@ -100,15 +100,17 @@ public class UmengControl
     /// </summary>
     public bool InitAd()
     {
-        // Once a type has been resolved, later calls skip the online lookup and the registration.
+        // Once a type has been resolved and registered, later calls skip the online lookup and the
+        // registration.
         if (adType == enADType.NULL)
         {
             if (InitOnlineConfig())
             {
-                // Ad data must already have been added for the configured type, otherwise this
-                // returns false.
+                // Ad data must already have been added for the configured type, otherwise the type
+                // is cleared so that a later call looks it up again, and this returns false.
                 if (!adDatas.ContainsKey(adType))
                 {
+                    adType = enADType.NULL;
                     return false;
                 }
                 // Registers every stored entry with the Java side, not only the active type.

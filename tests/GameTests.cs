@@ -103,7 +103,9 @@ public class GameTests
 
 		Host.Command("key E");
 		Assert.Equal(0.2f, Host.player.CurrentFear);
-		Assert.Equal(Host.player.FearColor, Host.player.multiplyMaterial.GetColor("_Color"));
+		Color tint = Host.player.multiplyMaterial.GetColor("_Color");
+		Assert.Equal(Host.player.FearColor, tint);
+		Assert.True(tint.r <= 1 && tint.g <= 1 && tint.b <= 1);
 		Vector3 centre = Camera.main.WorldToScreenPoint(Host.player.transform.position);
 		Assert.Equal(centre.x, fog.mat.GetFloat("_xCenter"));
 		Assert.Equal(centre.y, fog.mat.GetFloat("_yCenter"));
@@ -111,7 +113,9 @@ public class GameTests
 
 		Host.Command("key E");
 		Assert.Equal(0.8f, Host.player.CurrentFear);
-		Assert.Equal(Host.player.BraveColor, Host.player.multiplyMaterial.GetColor("_Color"));
+		tint = Host.player.multiplyMaterial.GetColor("_Color");
+		Assert.Equal(Host.player.BraveColor, tint);
+		Assert.True(tint.r <= 1 && tint.g <= 1 && tint.b <= 1);
 		Host.Command("wait 1");
 		Assert.Equal(0.8f - Host.player.FearOverTime, Host.player.CurrentFear, 3);
 		Host.Command("key E");
@@ -264,7 +268,6 @@ public class GameTests
 		Assert.Equal("SceneLevel1", Field(status, "scene"));
 		Assert.Equal(0, PlayerX);
 
-		Host.Command("wait 2.1");
 		Host.Command("drag 30 0");
 		Application.LoadLevel(5);
 		status = Host.Command("wait 0.04");
