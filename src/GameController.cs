@@ -61,8 +61,8 @@ public class GameController : MonoBehaviour {
 	{
 		if(delta.y > 0 )
 		{
-			float angle1 = Vector2.Angle(new Vector2(1,0),delta);
-			if(Mathf.Abs(angle1 - 90 )<45 )
+			float angle = Vector2.Angle(new Vector2(1,0),delta);
+			if(Mathf.Abs(angle - 90 )<45 )
 			{
 				this.playerController.needDoJumpClick = true;
 				return;

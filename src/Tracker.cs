@@ -11,15 +11,15 @@ public class Tracker : MonoBehaviour
     public Player Player;
     public Transform PlayerTransform;
 
-    private float _distance;
+    private float _sqrChaseRadius;
     private float _WakeUpTime;
     private Transform _myTransform;
     private Vector3 _startPosition = Vector3.zero;
     private MonsterAnimation _animationScript;
     private float _lastDirection;
     /// <summary>
-    /// _distance holds the squared radius so it can be compared with sqrMagnitude without a square
-    /// root; FearRadius 6 gives 36.
+    /// The chase radius that the gizmo draws; _sqrChaseRadius holds its square so it can be compared
+    /// with sqrMagnitude without a square root; FearRadius 6 gives 36.
     /// </summary>
     private float _drawRadius;
 
@@ -53,9 +53,9 @@ public class Tracker : MonoBehaviour
         // right.
         var direction = Mathf.Sign(directionToPlayer.x);
 
-        // _distance stays 0 until OnFearChanged first fires, so until then the monster only chases
-        // at zero distance.
-        if (distanceToPlayerSquared <= _distance)
+        // _sqrChaseRadius stays 0 until OnFearChanged first fires, so until then the monster only
+        // chases at zero distance.
+        if (distanceToPlayerSquared <= _sqrChaseRadius)
         {
             // The animation is only told when the facing actually flips.
             if (direction != _lastDirection)
@@ -111,12 +111,12 @@ public class Tracker : MonoBehaviour
         if (fear < 0.5f)
         {
             _drawRadius = FearRadius;
-            _distance = Mathf.Pow(FearRadius, 2);
+            _sqrChaseRadius = Mathf.Pow(FearRadius, 2);
         }
         else
         {
             _drawRadius = CourageRadius;
-            _distance = Mathf.Pow(CourageRadius, 2);
+            _sqrChaseRadius = Mathf.Pow(CourageRadius, 2);
         }
     }
 }
