@@ -76,9 +76,7 @@ public class CommonMethod
         {
             rates[max - i] = (float)Math.Pow(i, weight) / sum;
         }
-        int index = CommonMethod.RandomHit(rates) + min;
-
-        return index;
+        return CommonMethod.RandomHit(rates) + min;
     }
 
     /// <summary>

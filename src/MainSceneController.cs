@@ -20,8 +20,7 @@ public class MainSceneController : MonoBehaviour
 	void Start () 
 	{
 		// Requires an object tagged Audio and starts the music from the intro clip.
-		AudioManager audioManger = GameObject.FindGameObjectWithTag("Audio").GetComponent<AudioManager>();
-		audioManger.PlayAudio();
+		GameObject.FindGameObjectWithTag("Audio").GetComponent<AudioManager>().PlayAudio();
 	}
 	
 	// Update is called once per frame

@@ -11,7 +11,7 @@ public class PlayAudio : MonoBehaviour {
 		// Does nothing when no Audio-tagged object exists.
 		if(go != null)
 		{
-			this._audioManager = GameObject.FindGameObjectWithTag("Audio").GetComponent<AudioManager>();
+			this._audioManager = go.GetComponent<AudioManager>();
 			_audioManager.PlayAudio();
 		}
 	}

@@ -22,10 +22,9 @@ public class PlayerAnimationtrigger : MonoBehaviour {
 	/// keeps the facing.
 	/// </summary>
 	public void PlayerControl(int x) {
-			float axisValue = (float)x;
-			this._lastHorizontalAxisValue = axisValue;
+			this._lastHorizontalAxisValue = x;
 			Vector3 scale = animator.transform.localScale;
-			if(axisValue > 0)
+			if(x > 0)
 			{
 				this.SetWalking(true);
 				if(scale.x < 0)
@@ -34,7 +33,7 @@ public class PlayerAnimationtrigger : MonoBehaviour {
 					animator.transform.localScale = scale;
 				}
 			}
-			else if(axisValue < 0)
+			else if(x < 0)
 			{
 				this.SetWalking(true);
 				if(scale.x > 0)
