@@ -7,7 +7,7 @@ public class Game : MonoBehaviour
 	/// </summary>
 	void Awake()
 	{
-		Application.LoadLevel("SceneLevel1");
+		Application.LoadLevel(GameData.Level1Name);
 
 	}
 

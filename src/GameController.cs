@@ -16,7 +16,7 @@ public class GameController : MonoBehaviour {
 	void Start () 
 	{
 		controlListener.onDrag = new UIEventListener.VectorDelegate(this.OnControlDrag);
-		UmengControl.umengInsta = new UmengControl(CommonMethod.DeCrypt("ENCRYPTED_KEY_PLACEHOLDER"),"UMENG_APP_KEY_PLACEHOLDER","UMENG_APP_KEY_2_PLACEHOLDER",enChannel.BaiDu91.ToString(),"101");
+		UmengControl.umengInsta = new UmengControl(CommonMethod.DeCrypt("ENCRYPTED_KEY_PLACEHOLDER"),"UMENG_APP_KEY_PLACEHOLDER","UMENG_APP_KEY_2_PLACEHOLDER",GameData.channel.ToString(),GameData.versionCode);
 		UmengControl.umengInsta.AddAdData(enADType.APPX, "APPX_APP_ID_PLACEHOLDER", "APPX_SECRET_PLACEHOLDER");
 		UmengControl.umengInsta.AddAdData(enADType.SSP, "SSP_APP_ID_PLACEHOLDER", "SSP_AD_ID_PLACEHOLDER");
 		UmengControl.umengInsta.AddAdData(enADType.AD_360, "AD360_APP_ID_PLACEHOLDER", string.Empty);

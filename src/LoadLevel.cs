@@ -5,9 +5,9 @@ public class LoadLevel : MonoBehaviour
 	void OnTriggerEnter(Collider collider)
 	{
 		// SceneLevel3 wraps back to SceneLevel1. Every other scene goes to the next build index.
-		if(Application.loadedLevelName == "SceneLevel3")
+		if(Application.loadedLevelName == GameData.Level3Name)
 		{
-			Application.LoadLevel("SceneLevel1");
+			Application.LoadLevel(GameData.Level1Name);
 		}
 		else
 			Application.LoadLevel(Application.loadedLevel+1);

@@ -11,7 +11,7 @@ public class MainSceneController : MonoBehaviour
 		Player player = playerObject != null ? playerObject.GetComponent<Player>() : null;
 		if(player == null)
 		{
-			Application.LoadLevel("BaseScene");
+			Application.LoadLevel(GameData.BaseSceneName);
 		}else player.ResetPlayerOnLoadScene();
 		
 	}
