@@ -7,7 +7,7 @@ using Xunit;
 // The Unity stand-in's state is static, like Unity's: one game at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each job of the game, driven through the example's scenes with typed commands.</summary>
+/// <summary>What the game does, driven through the example's scenes with typed commands.</summary>
 public class GameTests
 {
 	static string Field(string status, string name)
