@@ -26,10 +26,10 @@ public class CommonMethod
     /// <returns></returns>
     public static bool RandomHit(float rate)
     {
-        int temp = RandomInt(1, 100);
+        int roll = RandomInt(1, 100);
         // Rate 0.25 hits on rolls 1..25, i.e. 25 of 100 outcomes. A rate of 1 or more always hits,
         // and a rate of 0 or less never does.
-        if (temp <= rate * 100)
+        if (roll <= rate * 100)
         {
             return true;
         }
@@ -44,11 +44,11 @@ public class CommonMethod
     {
         // Rates are resolved in 1/10000 steps. For {0.2, 0.5, 0.3}, rolls 1..2000 give 0,
         // 2001..7000 give 1, and 7001..10000 give 2.
-        int temp = RandomInt(1, 10000);
+        int roll = RandomInt(1, 10000);
         int pre = 0;
         for (int i = 0; i < rates.Length; i++)
         {
-            if (temp <= rates[i] * 10000 + pre)
+            if (roll <= rates[i] * 10000 + pre)
             {
                 return i;
             }
