@@ -43,15 +43,16 @@ public class ApplyModifiers : MonoBehaviour {
 	/// </summary>
 	void ApplyModif(Collider other)
 	{
-		if(other.GetComponent<Player>() == null) return;
+		Player player = other.GetComponent<Player>();
+		if(player == null) return;
 		foreach (Modifier modif in modifiers) {
 			switch(modif.kind)
 			{
 			case Modifier.ModiferKind.DAMAGE:
-				other.GetComponent<Player>().ChangeLife(modif.value);
+				player.ChangeLife(modif.value);
 				break;
 			case Modifier.ModiferKind.FEAR:
-				other.GetComponent<Player>().ChageFear(modif.value);
+				player.ChageFear(modif.value);
 				break;
 			}
 		}
